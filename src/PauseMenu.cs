@@ -1,0 +1,111 @@
+using UnityEngine;
+
+public class PauseMenu : MonoBehaviour
+{
+	/// <summary>
+	/// Static so other scripts can read the pause state.
+	/// </summary>
+	public static bool paused = false;
+	Rect windowRect ;
+	float windowWidth = (Screen.width)/4.5f;
+	
+	public Texture2D pausedTitle;
+	public Texture2D resumeBtn;
+	public Texture2D charBtn;
+	public Texture2D menuBtn;
+	
+	/// <summary>
+	/// Escape is read with GetKey, which stays true while held; this flag blocks further toggles
+	/// until Waiting runs 0.3 s later.
+	/// </summary>
+	bool waited = true;
+	
+	float buttonWidth;
+	float buttonHeight;
+
+	void Start ()
+	{
+		//Centers the window
+		windowRect = new Rect(Screen.width/2 - windowWidth/2, Screen.height/2-windowWidth/2, windowWidth, windowWidth); 
+
+	}
+	
+	//Waited bool will do what it says it will
+	void Waiting()
+	{
+		waited = true;	
+	}
+		
+	void Update ()
+	{
+		//pauses or unpauses the game depending on what key is presses
+		if (waited == true && Input.GetKey(KeyCode.Escape))
+		{			
+			if  (paused == true)
+			{
+				paused = false;			
+			}
+			else
+			{
+				paused = true;			
+			}
+			waited = false;
+			//This is the invoke function, and is used to prevent the game from being paused and unpaused multiple times
+			Invoke("Waiting", 0.3f);
+		}
+			
+	 
+	   	if (paused == true)
+		{
+			// Invoke is scaled by timeScale, so while paused the 0.3 s delay before the next
+			// toggle may not elapse.
+			Time.timeScale = 0;
+			//debug is used for debugging purposes
+			print(Time.timeScale);
+			Screen.showCursor = true;
+		
+		}
+		else
+		{
+			Time.timeScale = 1;
+			Screen.showCursor = false;
+		
+		}
+
+	}
+	
+	
+	void  OnGUI ()
+	{ 
+		if (paused == true)
+		{
+			windowRect = GUI.Window(0, windowRect, WindowFunction, pausedTitle);
+		}
+		
+		buttonWidth = windowRect.width/1.1f;
+		buttonHeight = windowRect.height/4.5f;
+	}
+
+	
+	void WindowFunction (int id)
+	{
+		if(GUI.Button (new Rect (windowRect.width/20.1f, windowRect.height/3.5f , buttonWidth,  buttonHeight) , resumeBtn))
+		{
+			paused = false;							
+		}
+		if(GUI.Button (new Rect (windowRect.width/20.1f, windowRect.height/3.5f + buttonHeight, buttonWidth,  buttonHeight) , charBtn))
+		{
+			// Time scale is reset before loading, since a static timeScale of 0 would otherwise
+			// carry into the next scene.
+			Time.timeScale = 1;
+			Application.LoadLevel(1);				
+		}
+		if(GUI.Button (new Rect (windowRect.width/20.1f, windowRect.height/3.5f + buttonHeight*2, buttonWidth,  buttonHeight) , menuBtn))
+		{
+			Time.timeScale = 1;
+			Application.LoadLevel(0);		
+		}
+	 
+	}
+
+}
