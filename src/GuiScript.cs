@@ -312,7 +312,7 @@ public class GuiScript : MonoBehaviour
 					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), tom);
 				break;
 			case 4:
-					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), kovec);
+					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), spectre);
 				break;
 			case 5:
 					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), croc);
@@ -321,7 +321,7 @@ public class GuiScript : MonoBehaviour
 					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), hamzilla);
 				break;
 			case 7:
-					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), spectre);
+					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), kovec);
 				break;
 			case 8:
 					GUI.DrawTexture(new Rect(Screen.width/1.9f, Screen.height/4, Screen.width/2.8f, Screen.height/8.75f), union);

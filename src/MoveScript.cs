@@ -138,21 +138,21 @@ public class MoveScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each axis is clamped separately; the translation is a world offset applied in local space,
-	/// so it matches only when the vehicle is unrotated.
+	/// Each axis is clamped separately by setting the world position, whichever way the vehicle
+	/// faces.
 	/// </summary>
 	void Boundary(){
 		if (transform.position.x < minX)
-			transform.Translate (new Vector3(minX, transform.position.y, transform.position.z)-transform.position);
+			transform.position = new Vector3(minX, transform.position.y, transform.position.z);
 		if (transform.position.x > maxX)
-			transform.Translate (new Vector3(maxX, transform.position.y, transform.position.z)-transform.position);
+			transform.position = new Vector3(maxX, transform.position.y, transform.position.z);
 		if (transform.position.y < minY)
-			transform.Translate (new Vector3(transform.position.x, minY, transform.position.z)-transform.position);
+			transform.position = new Vector3(transform.position.x, minY, transform.position.z);
 		if (transform.position.y > maxY)
-			transform.Translate (new Vector3(transform.position.x, maxY, transform.position.z)-transform.position);
+			transform.position = new Vector3(transform.position.x, maxY, transform.position.z);
 		if (transform.position.z < minZ)
-			transform.Translate (new Vector3(transform.position.x, transform.position.y, minZ)-transform.position);
+			transform.position = new Vector3(transform.position.x, transform.position.y, minZ);
 		if (transform.position.z > maxZ)
-			transform.Translate (new Vector3(transform.position.x, transform.position.y, maxZ)-transform.position);
+			transform.position = new Vector3(transform.position.x, transform.position.y, maxZ);
 	}
 }

@@ -95,14 +95,16 @@ public class PauseMenu : MonoBehaviour
 		}
 		if(GUI.Button (new Rect (windowRect.width/20.1f, windowRect.height/3.5f + buttonHeight, buttonWidth,  buttonHeight) , charBtn))
 		{
-			// Time scale is reset before loading, since a static timeScale of 0 would otherwise
-			// carry into the next scene.
+			// Time scale and the pause are reset before loading, since a static timeScale of 0 or
+			// paused would otherwise carry into the next scene.
 			Time.timeScale = 1;
+			paused = false;
 			Application.LoadLevel(1);				
 		}
 		if(GUI.Button (new Rect (windowRect.width/20.1f, windowRect.height/3.5f + buttonHeight*2, buttonWidth,  buttonHeight) , menuBtn))
 		{
 			Time.timeScale = 1;
+			paused = false;
 			Application.LoadLevel(0);		
 		}
 	 

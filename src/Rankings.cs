@@ -148,13 +148,13 @@ public class Rankings : MonoBehaviour {
 			}
 			switch(MainGameGUI.picArray[4]){
 				case (1):
-					charPicArray[4] = jackPic;
+					charPicArray[4] = tomPic;
 					break;
 				case (2):
-					charPicArray[4] = kovecPic;
+					charPicArray[4] = bisonPic;
 					break;
 				case (3):
-					charPicArray[4] = bobPic;
+					charPicArray[4] = bananaPic;
 					break;
 			}
 			switch(MainGameGUI.picArray[5]){

@@ -34,7 +34,7 @@ public class RankingsScript : MonoBehaviour {
 			// are shown as they are.
 			if (eName == "Homeless Tom(Clone)") 
 				eName = "Homeless Tom";
-			else if (eName == "Mecha(Clone)")	
+			else if (eName == "Kuru Teru(Clone)")	
 				eName = "Mecha";
 			else if (eName == "Union Jack(Clone)")
 				eName = "Union Jack";

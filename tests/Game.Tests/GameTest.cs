@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty engine and the scripts' statics as a fresh start leaves them, then
+// boots the game as play/ builds it; the log is kept so a test can check that no script threw.
+public abstract class GameTest
+{
+	protected readonly StringWriter log = new StringWriter();
+
+	protected GameTest()
+	{
+		Engine.Reset();
+		Main.curMenuState = Main.menuState.mainM;
+		CubeScript.isCubeRightMove = CubeScript.isCubeLeftMove = false;
+		PauseMenu.paused = false;
+		GameTimer.restSeconds = 10;
+		Rankings.isRanked = Rankings.isSorted = false;
+		FireScript.isSpecialActive = true;
+		MainGameGUI.picArray = new int[6];
+		SkirmishLoad.id = 0;
+		Console.SetError(log);
+	}
+
+	protected static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+			Engine.Frame();
+	}
+
+	protected static GameObject Find(string path)
+	{
+		return GameObject.Find(path);
+	}
+
+	protected void NoExceptions()
+	{
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
+}
