@@ -31,6 +31,20 @@ public abstract class GameTest
 			Engine.Frame();
 	}
 
+	// From the main menu through the car select, as a player would, to a match with car n (1 to 9,
+	// in the select grid's order).
+	protected static void StartMatch(int car)
+	{
+		Program.Boot(false);
+		Engine.Hover(Find("/Buttons/Play Game"));
+		Engine.Click();
+		Frames(2);
+		Engine.Hover(null);
+		Engine.MoveMouse(73 + (car - 1) % 3 * 128 + 64, 768 - (219 + (car - 1) / 3 * 128 + 64));
+		Engine.Click();
+		Frames(3);
+	}
+
 	protected static GameObject Find(string path)
 	{
 		return GameObject.Find(path);
