@@ -219,11 +219,7 @@ namespace UnityEngine
 			get { return owner.name; }
 			set { owner.name = value; }
 		}
-		public string tag
-		{
-			get { return owner.tag; }
-			set { owner.tag = value; }
-		}
+		public string tag { get { return owner.tag; } }
 
 		public T GetComponent<T>() where T : Component
 		{
