@@ -45,7 +45,7 @@ public class FlowTests : GameTest
 	// On the car select screen, picks car n (1 to 9) as GameTest.StartMatch does.
 	static void Pick(int car)
 	{
-		Engine.MoveMouse(73 + (car - 1) % 3 * 128 + 64, 768 - (219 + (car - 1) / 3 * 128 + 64));
+		Cell(car);
 		Engine.Click();
 		Frames(3);
 	}

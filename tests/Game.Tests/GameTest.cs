@@ -40,9 +40,16 @@ public abstract class GameTest
 		Engine.Click();
 		Frames(2);
 		Engine.Hover(null);
-		Engine.MoveMouse(73 + (car - 1) % 3 * 128 + 64, 768 - (219 + (car - 1) / 3 * 128 + 64));
+		Cell(car);
 		Engine.Click();
 		Frames(3);
+	}
+
+	// The mouse over car-select cell n (1 to 9, 10 random, 11 back), in pixels from the bottom.
+	protected static void Cell(int n)
+	{
+		int row = n > 9 ? 3 : (n - 1) / 3, col = n == 10 ? 2 : n == 11 ? 0 : (n - 1) % 3;
+		Engine.MoveMouse(73 + col * 128 + 64, 768 - (219 + row * 128 + 64));
 	}
 
 	protected static GameObject Find(string path)

@@ -41,13 +41,6 @@ public class MenuTests : GameTest
 		Engine.Hover(null);
 	}
 
-	// The mouse over car-select cell n (1 to 9, 10 random, 11 back), in pixels from the bottom.
-	static void Cell(int n)
-	{
-		int row = n > 9 ? 3 : (n - 1) / 3, col = n == 10 ? 2 : n == 11 ? 0 : (n - 1) % 3;
-		Engine.MoveMouse(73 + col * 128 + 64, 768 - (219 + row * 128 + 64));
-	}
-
 	[Fact]
 	public void MainMenuHighlightsAndSwitchesScreens()
 	{
