@@ -167,13 +167,15 @@ public static class Program
 		return Engine.Prefab(car);
 	}
 
-	// A car's root: a sound, a body-sized collider and the two special-weapon sounds.
+	// A car's root: a sound, a body-sized collider and the two special-weapon sounds. The shots fly
+	// level and the cars keep the heights they spawn at, up to 20 apart (the player's bullet 6 above
+	// its car), so the body must be that tall for a shot to meet a car at any of them.
 	static GameObject Car(string name, string tag)
 	{
 		GameObject car = new GameObject(name);
 		car.tag = tag;
 		Add<AudioSource>(car);
-		Add<Collider>(car).radius = 5;
+		Add<Collider>(car).radius = 30;
 		Add<AudioSource>(Part("AudioHyper", car));
 		Add<AudioSource>(Part("AudioRam", car));
 		return car;
