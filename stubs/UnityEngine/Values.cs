@@ -381,9 +381,7 @@ namespace UnityEngine
 	public class RectOffset
 	{
 		public int left;
-		public int right;
 		public int top;
-		public int bottom;
 	}
 
 	public class GUIStyleState
@@ -400,10 +398,6 @@ namespace UnityEngine
 		public FontStyle fontStyle;
 		public RectOffset padding = new RectOffset();
 		public GUIStyleState normal = new GUIStyleState();
-
-		public GUIStyle()
-		{
-		}
 	}
 
 	public class GUISkin : Object
@@ -419,10 +413,6 @@ namespace UnityEngine
 		public int width;
 		public int height;
 
-		public Texture2D()
-		{
-		}
-
 		public Texture2D(int width, int height)
 		{
 			this.width = width;
@@ -432,14 +422,11 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public AudioClip()
-		{
-		}
 	}
 
 	public enum KeyCode
 	{
-		None, W, A, S, D, X, R, Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow
+		W, S, X, R, Space, Return, Escape
 	}
 
 	public struct RaycastHit
