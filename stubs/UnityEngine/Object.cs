@@ -36,7 +36,7 @@ namespace UnityEngine
 			GameObject source = asComponent != null ? asComponent.gameObject : (GameObject)original;
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject copy = CopyTree(source, null, map);
-			foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
+			foreach (KeyValuePair<object, object> pair in map)
 			{
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields((Component)pair.Key, (Component)pair.Value, map);
