@@ -293,7 +293,7 @@ public static class Program
 
 	/// <summary>
 	/// Prints what the screen shows: the level, the GUI draws of the last frame, the GUI texts and
-	/// textures, and the enabled renderers.
+	/// textures, and the enabled renderers with the way each faces.
 	/// </summary>
 	static void Show(TextWriter output)
 	{
@@ -316,7 +316,7 @@ public static class Program
 		{
 			Renderer renderer = go.GetComponent<Renderer>();
 			if (renderer != null && renderer.enabled)
-				output.WriteLine("renderer " + Path(go.transform) + " " + go.transform.position + " " + renderer.material.color);
+				output.WriteLine("renderer " + Path(go.transform) + " " + go.transform.position + " facing " + go.transform.forward + " " + renderer.material.color);
 		}
 	}
 
