@@ -79,8 +79,7 @@ namespace UnityEngine
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
-			Quaternion r = transform.rotation;
-			Vector3 v = new Quaternion(-r.x, -r.y, -r.z, r.w) * (position - transform.position);
+			Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position);
 			float focal = pixelHeight / 2f / (float)Math.Tan(Math.PI / 6);
 			return new Vector3(pixelWidth / 2f + v.x / v.z * focal, pixelHeight / 2f + v.y / v.z * focal, v.z);
 		}

@@ -308,7 +308,7 @@ namespace UnityEngine
 					return;
 				}
 				Vector3 s = parentTransform.lossyScale;
-				Vector3 v = Inverse(parentTransform.rotation) * (value - parentTransform.position);
+				Vector3 v = Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
 				localPosition = new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
 			}
 		}
@@ -316,7 +316,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
-			set { localRotation = parentTransform == null ? value : Inverse(parentTransform.rotation) * value; }
+			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
 		Vector3 lossyScale
@@ -326,11 +326,6 @@ namespace UnityEngine
 				Vector3 p = parentTransform == null ? new Vector3(1, 1, 1) : parentTransform.lossyScale;
 				return new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
 			}
-		}
-
-		static Quaternion Inverse(Quaternion q)
-		{
-			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }

@@ -226,6 +226,12 @@ namespace UnityEngine
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
+		// The opposite turn of a unit quaternion.
+		internal static Quaternion Inverse(Quaternion q)
+		{
+			return new Quaternion(-q.x, -q.y, -q.z, q.w);
+		}
+
 		// Hamilton product: b is applied first, then a.
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
