@@ -30,7 +30,7 @@ public class BulletScript : MonoBehaviour {
 				GameObject.FindWithTag("MainCamera").GetComponent<HealthScript>().lastEnemyHit = collision.gameObject;
 			}
 			Instantiate(explosion, transform.position, transform.rotation);
-			audio.Play();
+			AudioSource.PlayClipAtPoint(_clip, transform.position);
 			if(carParent.tag == "MainCamera")
 				collision.gameObject.GetComponent<EnemyScript>().HP -= 25 ;
 			else
@@ -54,7 +54,7 @@ public class BulletScript : MonoBehaviour {
 		else if (collision.gameObject.tag == "MainCamera") 
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
-			audio.Play();
+			AudioSource.PlayClipAtPoint(_clip, transform.position);
 			collision.gameObject.GetComponent<HealthScript>().HP -= 7 ;
 
 			// A kill is credited to the shooting enemy only while spawn on the MainCamera's

@@ -17,7 +17,7 @@ public class CollisionScript : MonoBehaviour {
 	void Update () {
 		// Moves back by the drift from the position recorded in Start.
 		Vector3 moveTo = localPos - transform.localPosition;
-		transform.Translate (moveTo);
+		transform.localPosition += moveTo;
 	}
 	void OnCollisionEnter(Collision collision)  {
 		transform.parent.gameObject.GetComponent<MoveScript> ().isCollide = true;

@@ -297,6 +297,7 @@ public class EnemyScript : MonoBehaviour {
 			{
 	              isRam = false;
 	              ramCounter = 0;
+	              Destroy(ramGO);
 	              Instantiate(explosion, transform.position, transform.rotation);
 	              Debug.Log("hit player ram");
 	              collision.gameObject.GetComponent<HealthScript>().HP -= 150;
@@ -312,6 +313,7 @@ public class EnemyScript : MonoBehaviour {
 		{
 			isRam = false;
 			ramCounter = 0;
+			Destroy(ramGO);
 			Instantiate(explosion, transform.position, transform.rotation);
 			Debug.Log("hit enemy ram");
 			collision.gameObject.GetComponent<EnemyScript>().HP -= 150;
@@ -332,6 +334,7 @@ public class EnemyScript : MonoBehaviour {
 	{
 		float minDist = 5000.0f;
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		enemyPosArray = new Vector3[enemies.Length];
 		int i = 0;
 
 		foreach (GameObject enemy in enemies) 

@@ -178,6 +178,7 @@ public class FireScript : MonoBehaviour {
 		{
 			isRam = false;
 			ramCounter = 0;
+			Destroy(ramGO);
 			GameObject.FindWithTag("MainCamera").GetComponent<HealthScript>().lastEnemyHit = collision.gameObject;
 			Instantiate(explosion, transform.position, transform.rotation);
 			collision.gameObject.GetComponent<EnemyScript>().HP -= 140 ;
@@ -191,14 +192,14 @@ public class FireScript : MonoBehaviour {
 
 	/// <summary>
 	/// Keeps the nearest Enemy within 5000 units of this object as target. The positions buffer is
-	/// allocated for ten enemies.
+	/// allocated for every enemy.
 	/// </summary>
 	void ClosestEnemyPos()
 	{
 		//find closest enemy
 		float minDist = 5000.0f;
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
-		Vector3[] enemyPosArray = new Vector3[10];
+		Vector3[] enemyPosArray = new Vector3[enemies.Length];
 		int i = 0;
 		foreach (GameObject enemy in enemies) 
 		{

@@ -166,7 +166,7 @@ public class HealthScript : MonoBehaviour {
 	}
 		
 		//Scale the healthBar image depending on the players current HP
-		float width = HP/200f *256;
+		float width = HP/(float)HP_start *256;
 		float border = 32f;
 		GameObject.Find("HealthBar").guiTexture.pixelInset = new Rect (0, -16f, width, border);
 			
@@ -213,7 +213,7 @@ public class HealthScript : MonoBehaviour {
 				child.renderer.enabled = false;
 				foreach (Transform grandchild in child)
 				{
-					child.renderer.enabled = false;
+					grandchild.renderer.enabled = false;
 			
 				}
 			}
@@ -256,7 +256,7 @@ public class HealthScript : MonoBehaviour {
 					child.renderer.enabled = true;
 					foreach (Transform grandchild in child)
 					{
-						child.renderer.enabled = true;			
+						grandchild.renderer.enabled = true;			
 					}
 				}
 				

@@ -27,7 +27,7 @@ public class HomingScript : MonoBehaviour {
 				GameObject.FindWithTag("MainCamera").GetComponent<HealthScript>().lastEnemyHit = collision.gameObject;
 			}
 			Instantiate (explosion, transform.position, transform.rotation);
-			audio.Play();
+			AudioSource.PlayClipAtPoint(_clip, transform.position);
 			Debug.Log ("hit enemy homing");
 			// Each hit removes 60 HP, so a target at 120 HP dies on the second hit.
 			collision.gameObject.GetComponent<EnemyScript> ().HP -= 60;
@@ -43,7 +43,7 @@ public class HomingScript : MonoBehaviour {
 			}
 		}else if (collision.gameObject.tag == "MainCamera") {
 			Instantiate (explosion, transform.position, transform.rotation);
-			audio.Play();
+			AudioSource.PlayClipAtPoint(_clip, transform.position);
 			Debug.Log ("hit player homing");
 			collision.gameObject.GetComponent<HealthScript> ().HP -= 60;
 			Debug.Log(collision.gameObject.GetComponent<HealthScript> ().HP);

@@ -81,6 +81,7 @@ public class MainGameGUI : MonoBehaviour {
 	void Update () {
 		
 		Screen.showCursor = true;
+		picSize = (Screen.width)/11f;
 		
 		// Scaled from one twelfth-ish of the width: at 1100 px wide this is 100/2.5 = 40 pt, top
 		// padding 14 and left padding 15.

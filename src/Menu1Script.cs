@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Car picker; kept across the scene load so the next scene can read CarSelect.
+/// Car picker; kept across the scene load so the next scene can read CarSelect. It draws only in
+/// its own scene, and a new picker replaces the one kept from before.
 /// </summary>
 public class Menu1Script : MonoBehaviour {
 
@@ -12,8 +13,11 @@ public class Menu1Script : MonoBehaviour {
 	public string[] toolbarStrings = {"0", "1", "2"};
 	public string[] toolbarStrings2 = {"0", "1"};
 	public int CarSelect = 0;													// carSelect establishing toolbarStrings
+	static Menu1Script kept;
 
 	void Start () {				
+		if (kept) Destroy (kept.gameObject);
+		kept = this;
 		DontDestroyOnLoad (transform.gameObject);
 		Screen.showCursor = true;
 	}
@@ -39,6 +43,7 @@ public class Menu1Script : MonoBehaviour {
 		CarSelect = GUI.Toolbar (new Rect (xPos, yPos+75, 250, 30), CarSelect, toolbarStrings);
 		if (GUI.Button (new Rect (xPos, yPos+425, widths,50),"Play")){					// custom GUI button within the GUI box.
 			// Loads scene index 1 from the build settings.
+			enabled = false;
 			Application.LoadLevel(1);
 		}
 		GUI.Label (new Rect (xPos, yPos+500, 200, 20), "Created by Jamie Rivers");

@@ -16,9 +16,10 @@ public class PauseMenu : MonoBehaviour
 	
 	/// <summary>
 	/// Escape is read with GetKey, which stays true while held; this flag blocks further toggles
-	/// until Waiting runs 0.3 s later.
+	/// until Waiting runs 0.3 s of real time later, paused or not.
 	/// </summary>
 	bool waited = true;
+	float waitedAt;
 	
 	float buttonWidth;
 	float buttonHeight;
@@ -38,6 +39,8 @@ public class PauseMenu : MonoBehaviour
 		
 	void Update ()
 	{
+		if (waited == false && Time.realtimeSinceStartup >= waitedAt + 0.3f)
+			Waiting();
 		//pauses or unpauses the game depending on what key is presses
 		if (waited == true && Input.GetKey(KeyCode.Escape))
 		{			
@@ -50,15 +53,13 @@ public class PauseMenu : MonoBehaviour
 				paused = true;			
 			}
 			waited = false;
-			//This is the invoke function, and is used to prevent the game from being paused and unpaused multiple times
-			Invoke("Waiting", 0.3f);
+			//Waiting is called 0.3 s later at the top of Update, to prevent the game from being paused and unpaused multiple times
+			waitedAt = Time.realtimeSinceStartup;
 		}
 			
 	 
 	   	if (paused == true)
 		{
-			// Invoke is scaled by timeScale, so while paused the 0.3 s delay before the next
-			// toggle may not elapse.
 			Time.timeScale = 0;
 			//debug is used for debugging purposes
 			print(Time.timeScale);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Expanding shockwave that follows its car, damages cars it touches and credits kills to
-/// carParent.
+/// Expanding shockwave that follows its car, damages the other cars it touches and credits kills
+/// to carParent.
 /// </summary>
 public class ShockwaveScript : MonoBehaviour {
 
@@ -21,7 +21,7 @@ public class ShockwaveScript : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider collision) 
 	{
-		if(collision.gameObject.tag == "Enemy")
+		if(collision.gameObject.tag == "Enemy" && collision.gameObject != carParent)
 		{
 			// Lifts the hit car 3 units before damage is applied.
 			collision.gameObject.transform.position += new Vector3(0,3,0);
@@ -54,7 +54,7 @@ public class ShockwaveScript : MonoBehaviour {
 			}
 		}
 		//if hit player
-		else if(collision.gameObject.tag == "MainCamera") 
+		else if(collision.gameObject.tag == "MainCamera" && collision.gameObject != carParent) 
 		{		
 			collision.gameObject.transform.position += new Vector3(0,3,0);
 			Instantiate(explosion, transform.position, transform.rotation);

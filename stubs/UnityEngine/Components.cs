@@ -45,6 +45,11 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip)
 		{
 		}
+
+		// The engine plays the clip from a source of its own at that point, which outlives the caller.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+		}
 	}
 
 	public class Animation : Behaviour

@@ -134,6 +134,13 @@ public class FlowTests : GameTest
 		Assert.False(PauseMenu.paused);
 		Assert.NotEqual(at, enemy.position);
 		Assert.True(Time.time > time);
+		// Escape resumes too, though no game time passes while paused.
+		Engine.Press(KeyCode.Escape);
+		Frames(30);
+		Engine.Press(KeyCode.Escape);
+		Frames(1);
+		Assert.False(PauseMenu.paused);
+		Frames(30);
 
 		Engine.Press(KeyCode.Escape);
 		Frames(1);

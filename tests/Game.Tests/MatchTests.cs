@@ -108,7 +108,12 @@ public class MatchTests : GameTest
 		Assert.Equal(19, fire.weapon);
 		Assert.Equal(19 / 20f * 256, Find("WeaponBar").guiTexture.pixelInset.width);
 		if (n == 2)
+		{
 			Enemies[5].transform.position = start + new Vector3(100, 0, 250);
+			// Twelve enemy cars in all: every search for the nearest takes each one.
+			for (int i = 0; i < 6; i++)
+				Object.Instantiate(Enemies[i], new Vector3(-650, -28, 650), Quaternion.identity);
+		}
 		Key(KeyCode.Return, 1);
 		Assert.Equal(0, fire.special);
 		if (n == 1)
@@ -169,6 +174,8 @@ public class MatchTests : GameTest
 		enemy.transform.position = start + new Vector3(0, 0, 15);
 		Key(KeyCode.Return, 1);
 		Assert.Equal(hpAfterSpecial, hit.HP);
+		// The charge ends on the hit, and its ram object with it.
+		Assert.Empty(Clones("Ram"));
 		Assert.Equal(Car.transform.position.y + (n == 3 ? 3 : 0), enemy.transform.position.y, 3);
 		NoExceptions();
 	}
@@ -208,6 +215,7 @@ public class MatchTests : GameTest
 		home.y = 0;
 		Assert.True(Vector3.Dot(enemy.transform.forward, home.normalized) > 0.999f);
 		// Held far until it has sought three frames, then near: its special goes off only near.
+		ai.SpecialWpn = EnemyScript.UniqueWeapon.RAM;
 		int seeking = 0;
 		float special = ai.special;
 		for (int i = 0; i < 1500 && ai.special >= special; i++)
@@ -221,6 +229,11 @@ public class MatchTests : GameTest
 		Assert.True(special >= 20);
 		Assert.Equal(0, ai.special);
 		Assert.True(seeking > 3);
+		// The ram meets the player's car: the charge ends there, and its ram object with it.
+		Assert.Single(Clones("Ram"));
+		enemy.transform.position = start;
+		Frames(1);
+		Assert.Empty(Clones("Ram"));
 		// Back at its spawn point, and a step on in the same frame.
 		ai.HP = 0;
 		Frames(1);

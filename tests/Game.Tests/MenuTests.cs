@@ -181,7 +181,8 @@ public class MenuTests : GameTest
 		Assert.Equal("DemoArena", Engine.Level);
 		Assert.Same(picker, Find("Menu").GetComponent<Menu1Script>());
 		Assert.Equal(2, picker.CarSelect);
-		Assert.Contains(Engine.Drawn, d => d.StartsWith("Button") && d.EndsWith("Play"));
+		// It draws nothing in the arena.
+		Assert.Empty(Engine.Drawn);
 		NoExceptions();
 	}
 }
