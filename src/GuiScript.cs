@@ -195,7 +195,7 @@ public class GuiScript : MonoBehaviour
 		randRect =  new Rect(rectPosX + buttonSize * 2, rectPosY - buttonSize*3, buttonSize, buttonSize);
 		if(randRect.Contains(Input.mousePosition))
 		{
-			transform.position = new Vector3(144.5f, 309, 0);
+			transform.position = new Vector3(294.5f, 309, 0);
 			
 			guiCarId = 10;
 		}
