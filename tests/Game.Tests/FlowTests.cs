@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -9,11 +8,6 @@ using Xunit;
 // phaser.
 public class FlowTests : GameTest
 {
-	static readonly Dictionary<string, string> pics = new Dictionary<string, string> {
-		{ "Homeless Tom", "tomPic" }, { "Blue Bison", "bisonPic" }, { "Banana", "bananaPic" },
-		{ "Kuru Teru", "kuruPic" }, { "Spectre", "spectrePic" }, { "Croc", "crocPic" },
-		{ "Union Jack", "jackPic" }, { "Kovek", "kovecPic" }, { "BOB", "bobPic" } };
-
 	static GameObject[] Enemies()
 	{
 		return Find("Skirmish2").GetComponent<SkirmishLoad>().EnemyArray;
@@ -21,7 +15,7 @@ public class FlowTests : GameTest
 
 	static string Pic(GameObject car)
 	{
-		return pics[car.name.Replace("(Clone)", "")];
+		return pics[System.Array.IndexOf(cars, car.name.Replace("(Clone)", ""))];
 	}
 
 	// The texts of the last frame's GUI draws of one kind whose rect has this size ("width:92.25,"
@@ -40,14 +34,6 @@ public class FlowTests : GameTest
 		Engine.MoveMouse(r[0] + r[2] / 2, Screen.height - (r[1] + r[3] / 2));
 		Engine.Click();
 		Frames(2);
-	}
-
-	// On the car select screen, picks car n (1 to 9) as GameTest.StartMatch does.
-	static void Pick(int car)
-	{
-		Cell(car);
-		Engine.Click();
-		Frames(3);
 	}
 
 	static void EndMatch(int player, params int[] enemies)

@@ -9,6 +9,10 @@ using Xunit;
 // boots the game as play/ builds it; the log is kept so a test can check that no script threw.
 public abstract class GameTest
 {
+	// The select grid's order (classes by row) and the HUD's portrait for each car.
+	protected static readonly string[] cars = { "Banana", "Blue Bison", "Homeless Tom", "Spectre", "Croc", "Kuru Teru", "Kovek", "Union Jack", "BOB" };
+	protected static readonly string[] pics = { "bananaPic", "bisonPic", "tomPic", "spectrePic", "crocPic", "kuruPic", "kovecPic", "jackPic", "bobPic" };
+
 	protected readonly StringWriter log = new StringWriter();
 
 	protected GameTest()
@@ -35,11 +39,23 @@ public abstract class GameTest
 	// in the select grid's order).
 	protected static void StartMatch(int car)
 	{
+		ToCharSelect();
+		Pick(car);
+	}
+
+	// Main menu to the car select, the mouse over no object.
+	protected static void ToCharSelect()
+	{
 		Program.Boot(false);
 		Engine.Hover(Find("/Buttons/Play Game"));
 		Engine.Click();
 		Frames(2);
 		Engine.Hover(null);
+	}
+
+	// On the car select screen, picks car n (1 to 9).
+	protected static void Pick(int car)
+	{
 		Cell(car);
 		Engine.Click();
 		Frames(3);

@@ -7,9 +7,6 @@ using Xunit;
 // must meet.
 public class MatchTests : GameTest
 {
-	// The select grid's order (classes by row) and the HUD's portrait for each car.
-	static readonly string[] cars = { "Banana", "Blue Bison", "Homeless Tom", "Spectre", "Croc", "Kuru Teru", "Kovek", "Union Jack", "BOB" };
-	static readonly string[] pics = { "bananaPic", "bisonPic", "tomPic", "spectrePic", "crocPic", "kuruPic", "kovecPic", "jackPic", "bobPic" };
 	static readonly Vector3 start = new Vector3(-8.8f, -12.3f, -468f);
 
 	static GameObject Car { get { return GameObject.FindWithTag("MainCamera"); } }

@@ -33,14 +33,6 @@ public class MenuTests : GameTest
 		return Engine.Drawn.Exists(d => d.StartsWith("DrawTexture") && d.EndsWith(" " + texture));
 	}
 
-	// Main menu to the car select, the mouse over no object.
-	static void ToCharSelect()
-	{
-		Program.Boot(false);
-		Press("Play Game", 2);
-		Engine.Hover(null);
-	}
-
 	[Fact]
 	public void MainMenuHighlightsAndSwitchesScreens()
 	{
