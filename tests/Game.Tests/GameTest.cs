@@ -53,7 +53,7 @@ public abstract class GameTest
 		Engine.Hover(null);
 	}
 
-	// On the car select screen, picks car n (1 to 9).
+	// On the car select screen, picks car n (1 to 9, 10 random).
 	protected static void Pick(int car)
 	{
 		Cell(car);

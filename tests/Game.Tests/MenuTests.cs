@@ -136,18 +136,14 @@ public class MenuTests : GameTest
 		Assert.Null(Find("MainCameraMenu"));
 		Press("Play Game", 2);
 		Engine.Hover(null);
-		Cell(8);
-		Engine.Click();
-		Frames(3);
+		Pick(8);
 		Assert.Equal("Skirmish", Engine.Level);
 		Assert.Equal(8, SkirmishLoad.id);
 		Assert.Equal("Union Jack", GameObject.FindWithTag("Player").name);
 
 		Engine.Reset();
 		ToCharSelect();
-		Cell(10);
-		Engine.Click();
-		Frames(3);
+		Pick(10);
 		Assert.Equal("Skirmish", Engine.Level);
 		Assert.InRange(SkirmishLoad.id, 1, 9);
 		Assert.NotNull(GameObject.FindWithTag("Player"));
