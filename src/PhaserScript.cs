@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Beam weapon with a 20-charge pool; each frame Fire1 is held spends one charge.
+/// Beam weapon with a 20-charge pool; each unpaused frame Fire1 is held spends one charge.
 /// </summary>
 public class PhaserScript : MonoBehaviour {
 	
@@ -46,7 +46,7 @@ public class PhaserScript : MonoBehaviour {
 			}
 		}
 		
-		if (phaser > 0) {
+		if (phaser > 0 && !PauseMenu.paused) {
 			if (Input.GetButton ("Fire1")) {
 				audio.PlayOneShot(phasers);
 				particleEmitter.Emit(100); 

@@ -223,9 +223,11 @@ public class Rankings : MonoBehaviour {
 		// Shares the same array rather than a copy, so later writes to charPicArray also change
 		// sortedPics.
 		sortedPics = charPicArray;
-		// The player's place is found by portrait, so an enemy using the same portrait makes the
-		// last match in the list win.
+		// The player's place is found by portrait and kill count: the sort keeps the player last
+		// among equal kills, so the last match is the player even where an enemy shares the portrait.
 		for (int i=0; i<charPicArray.Length; i++) {
+			if(finalKills[i] != userKills)
+				continue;
 			switch(SkirmishLoad.id){
 				case (1):
 					if(charPicArray[i] == bananaPic)

@@ -83,49 +83,40 @@ public class SkirmishLoad : MonoBehaviour {
 		// Values 1 to 9 map to one vehicle each and all spawn at the same player point. Any other
 		// value spawns no player vehicle and leaves every "used" flag false.
 		if (CarSelect == 1) {
-			Instantiate (light3, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-			light3.name = "Banana";
+			Instantiate (light3, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Banana";
 			isBananaUsed = true;
 				id = 1;
 			}else if(CarSelect == 2){		
 				id = 2;
-				Instantiate (light2, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				light2.name = "Blue Bison";
+				Instantiate (light2, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Blue Bison";
 				isBisonUsed = true;
 			}else if (CarSelect == 3) {
 				id = 3;
-				Instantiate (light1, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				light1.name = "Homeless Tom";
+				Instantiate (light1, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Homeless Tom";
 				isTomUsed = true;
 			} else if (CarSelect == 4) {
 				id = 4;
-				Instantiate (medium2, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				medium2.name = "Spectre";
+				Instantiate (medium2, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Spectre";
 				isSpectreUsed = true;
 			} else if (CarSelect == 5) {
 				id = 5;
-				Instantiate (medium3, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				medium3.name = "Croc";
+				Instantiate (medium3, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Croc";
 				isCrocUsed = true;
 			} else if (CarSelect == 6) {
 				id = 6;
-				Instantiate (medium1, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				medium1.name = "Kuru Teru";
+				Instantiate (medium1, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Kuru Teru";
 				isKuruUsed = true;
 			} else if (CarSelect == 7) {
 				id = 7;
-				Instantiate (heavy2, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				heavy2.name = "Kovek";
+				Instantiate (heavy2, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Kovek";
 				isKovecUsed = true;
 			} else if (CarSelect == 8) {
 				id = 8;
-				Instantiate (heavy1, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				heavy1.name = "Union Jack";
+				Instantiate (heavy1, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "Union Jack";
 				isJackUsed = true;
 			} else if (CarSelect == 9) {
 				id = 9;
-				Instantiate (heavy3, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation);
-				heavy3.name = "BOB";
+				Instantiate (heavy3, new Vector3 (-8.8f, -12.3f, -468.0f), transform.rotation).name = "BOB";
 				isBobUsed = true;
 			}
 

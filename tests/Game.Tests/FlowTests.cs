@@ -177,8 +177,12 @@ public class FlowTests : GameTest
 	{
 		StartMatch(1);
 		GameObject[] e = Enemies();
+		// The light enemies (slots 0 and 4) share the player's portrait: the place is still the player's.
+		Rankings r = GameObject.FindWithTag("MainCamera").GetComponent<Rankings>();
+		r.tomPic = r.bisonPic = r.bananaPic;
+		Frames(1);
 		EndMatch(2, 4, 2, 0, 2, 0, 0);
-		Assert.Equal(new[] { Pic(e[0]), Pic(e[1]), Pic(e[3]) }, Drawn("DrawTexture", "height:161.68)"));
+		Assert.Equal(new[] { "bananaPic", Pic(e[1]), Pic(e[3]) }, Drawn("DrawTexture", "height:161.68)"));
 		Assert.Equal(new[] { "004", "002", "002" }, Drawn("Label", "width:126.42,"));
 		Assert.DoesNotContain(Engine.Drawn, d => d.EndsWith(") you"));
 		Assert.Contains(Engine.Drawn, d => d.EndsWith("Just Missed It, You Placed 4th."));
