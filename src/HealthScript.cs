@@ -38,14 +38,14 @@ public class HealthScript : MonoBehaviour {
 			{
 				
 				
-					((GUIText)GameObject.Find("EnemyHP").guiText).enabled = false;
+					GameObject.Find("EnemyHP").guiText.enabled = false;
 				
 				
 			}
 		
 		if (lastEnemyHit != null) 
 		{
-			((GUIText)GameObject.Find("EnemyHP").guiText).enabled = true;
+			GameObject.Find("EnemyHP").guiText.enabled = true;
 			
 			Transform target = lastEnemyHit.transform;
 			// Converted to 0-1 viewport units because GUIText positions use that space; 0.1 lifts
@@ -161,7 +161,7 @@ public class HealthScript : MonoBehaviour {
 			float maxAngle = 1.570795f;  // field of view angle in radians
 			if (dot <=  Mathf.Cos(maxAngle))     // if angle to enemy is greater than max
 			{
-				((GUIText)GameObject.Find("EnemyHP").guiText).enabled = false;
+				GameObject.Find("EnemyHP").guiText.enabled = false;
 			}
 	}
 		
@@ -172,7 +172,7 @@ public class HealthScript : MonoBehaviour {
 			
 		print ("SW: "+Screen.width);
 		
-		healthBarRatio = (float)HP / (float)HP_start;
+		healthBarRatio = (float)HP / HP_start;
 		print ("HBAR: "+healthBarRatio);
 		print ("HStart: "+HP_start);
 		print ("HB: "+HP);

@@ -70,13 +70,13 @@ public class Rankings : MonoBehaviour {
 			// firing after timeScale is zero.
 			if(isSorted == false){
 				print("Y WONT U WORK");
-				eArray = (GameObject.Find("Skirmish2")).GetComponent<SkirmishLoad>().EnemyArray;
+				eArray = GameObject.Find("Skirmish2").GetComponent<SkirmishLoad>().EnemyArray;
 				// Freezes gameplay so kill counts cannot change while the results are shown.
 				Time.timeScale = 0;
 				for(int a = 0; a < eArray.Length; a++){
 					finalKills[a] = eArray[a].GetComponent<EnemyScript>().kills;
 				}
-				userKills = (base.gameObject).GetComponent<MoveScript>().kills;
+				userKills = gameObject.GetComponent<MoveScript>().kills;
 				// The player always goes in the last slot, matching charPicArray[6] set from
 				// SkirmishLoad.id.
 				finalKills[finalKills.Length - 1] = userKills;
