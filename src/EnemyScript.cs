@@ -196,8 +196,7 @@ public class EnemyScript : MonoBehaviour {
 		
 		if (shootOrNot < 0.03f) 
 		{
-			Vector3 distance;
-			distance = enemyPos - transform.position;
+			Vector3 distance = enemyPos - transform.position;
 			// Uses 3D distance to the target. The special is launched only within 300 units.
 			if(special >= 20.0f && distance.magnitude < 300.0f)
 			{
@@ -394,11 +393,6 @@ public class EnemyScript : MonoBehaviour {
 				// Restores the starting HP and position. The current state is kept.
 				HP = HP_start;
 
-				float deltaX = transform.position.x - x_start;
-				float deltaY = transform.position.y - y_start;
-				float deltaZ = transform.position.x - z_start;
-
-
 				transform.position = new Vector3(x_start, y_start, z_start);
 
 			}
@@ -415,8 +409,6 @@ public class EnemyScript : MonoBehaviour {
 					{
 						// On a 10% chance each frame, turns by a yaw between -5 and +5 degrees.
 						float rDir = 2.0f*Random.value - 1.0f;
-						
-						float newdx = rDir*5.0f;
 						
 						float newdz = rDir*5.0f;
 
@@ -634,10 +626,6 @@ public class EnemyScript : MonoBehaviour {
 	/// </summary>
 	bool Boundary()
 	{
-		Vector3 moveTo = new Vector3(0.0f, 0.0f, 0.0f);
-		
-		Vector3 distance = moveTo - transform.position;
-		distance.y = 0;
 		// Because Dir is forward, only z includes the step. Example: z = 696 with max_speed 5
 		// gives 701, which is above 700, so the method returns true.
 		if(transform.position.x + Dir.x*max_speed < minX)

@@ -87,8 +87,7 @@ public class FireScript : MonoBehaviour {
 				// The bullet spawns 6 units above the Player-tagged object.
 				Vector3 bulletOffset = GameObject.FindGameObjectWithTag ("Player").transform.position + new Vector3(0.0f, 6.0f, 0.0f);
 				Quaternion toRotate = transform.rotation * Quaternion.LookRotation(Vector3.up, Vector3.forward);
-				Rigidbody bulletPrefab;
-					bulletPrefab = Instantiate(projectile, bulletOffset , toRotate) as Rigidbody;
+				Rigidbody bulletPrefab = Instantiate(projectile, bulletOffset , toRotate) as Rigidbody;
 					// Local velocity of 200 forward, converted by this object's rotation.
 					Vector3 initialVel = new Vector3(0.0f, 0.0f, 200.0f);
 					bulletPrefab.velocity = transform.TransformDirection(initialVel);
@@ -97,9 +96,6 @@ public class FireScript : MonoBehaviour {
 
 			}
 			//special meter
-			float specialWidthBar = (special / 20) * 256;
-			float specialHeightBar = 32;
-
 			// Adds 2 every 21 frames, so an empty meter takes ten ticks (210 frames) to reach 20.
 			specialCounter++;
 			if(specialCounter > 20)
