@@ -12,8 +12,8 @@ public class EnemiesRemain : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		GameObject movableObject = GameObject.FindWithTag ("Enemy");
-		if(movableObject == null)
+		GameObject enemy = GameObject.FindWithTag ("Enemy");
+		if(enemy == null)
 		{
 			Application.LoadLevel (0);
 			Debug.Log("GameOver 2");

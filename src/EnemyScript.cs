@@ -245,26 +245,26 @@ public class EnemyScript : MonoBehaviour {
 			// Combines the car's rotation with a fixed tilt for the bullet's orientation. Its
 			// velocity is set separately below.
 			Quaternion toRotate = transform.rotation * Quaternion.LookRotation(Vector3.up, Vector3.forward);
-			Rigidbody bulletPrefab;
+			Rigidbody bullet;
 			// Cars with exactly these names spawn the bullet 2 units up; all others spawn it 5
 			// units up.
 			if (gameObject.name == "Medium Prefab" || gameObject.name == "Light Prefab")
 			{
-				bulletPrefab = Instantiate(projectile, transform.position + new Vector3(0.0f, 2.0f, 0.0f), toRotate) as Rigidbody;
+				bullet = Instantiate(projectile, transform.position + new Vector3(0.0f, 2.0f, 0.0f), toRotate) as Rigidbody;
 			}
 			else 
 			{
-				bulletPrefab = Instantiate(projectile, transform.position + new Vector3(0.0f, 5.0f, 0.0f), toRotate) as Rigidbody;
+				bullet = Instantiate(projectile, transform.position + new Vector3(0.0f, 5.0f, 0.0f), toRotate) as Rigidbody;
 			}
 			// Local velocity of 300 forward and 10 up, converted to world space by the car's
 			// rotation.
 			Vector3 initialVel = new Vector3(0.0f, 10.0f, 300.0f);
-			bulletPrefab.velocity = transform.TransformDirection(initialVel);
+			bullet.velocity = transform.TransformDirection(initialVel);
 
-			bulletPrefab.GetComponent<BulletScript>().carParent = gameObject;
+			bullet.GetComponent<BulletScript>().carParent = gameObject;
 			// Ignores only this object's own collider, unlike the specials, which ignore the root
 			// collider.
-			Physics.IgnoreCollision(bulletPrefab.collider, transform.collider);
+			Physics.IgnoreCollision(bullet.collider, transform.collider);
 		}
 
 		if(isRam)

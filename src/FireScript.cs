@@ -87,12 +87,12 @@ public class FireScript : MonoBehaviour {
 				// The bullet spawns 6 units above the Player-tagged object.
 				Vector3 bulletOffset = GameObject.FindGameObjectWithTag ("Player").transform.position + new Vector3(0.0f, 6.0f, 0.0f);
 				Quaternion toRotate = transform.rotation * Quaternion.LookRotation(Vector3.up, Vector3.forward);
-				Rigidbody bulletPrefab = Instantiate(projectile, bulletOffset , toRotate) as Rigidbody;
+				Rigidbody bullet = Instantiate(projectile, bulletOffset , toRotate) as Rigidbody;
 					// Local velocity of 200 forward, converted by this object's rotation.
 					Vector3 initialVel = new Vector3(0.0f, 0.0f, 200.0f);
-					bulletPrefab.velocity = transform.TransformDirection(initialVel);
-	                bulletPrefab.GetComponent<BulletScript>().carParent = gameObject;
-	 				Physics.IgnoreCollision(bulletPrefab.collider, transform.root.collider);
+					bullet.velocity = transform.TransformDirection(initialVel);
+	                bullet.GetComponent<BulletScript>().carParent = gameObject;
+	 				Physics.IgnoreCollision(bullet.collider, transform.root.collider);
 
 			}
 			//special meter

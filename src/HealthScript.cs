@@ -167,8 +167,8 @@ public class HealthScript : MonoBehaviour {
 		
 		//Scale the healthBar image depending on the players current HP
 		float width = HP/(float)HP_start *256;
-		float border = 32f;
-		GameObject.Find("HealthBar").guiTexture.pixelInset = new Rect (0, -16f, width, border);
+		float height = 32f;
+		GameObject.Find("HealthBar").guiTexture.pixelInset = new Rect (0, -16f, width, height);
 			
 		print ("SW: "+Screen.width);
 		

@@ -37,7 +37,7 @@ public class MoveScript : MonoBehaviour {
 	public bool warpMode = false;
 	public bool isEngineStopped = true;
 	public bool isEngineReversed = false;
-	bool FkeyPressed = false;
+	bool RkeyPressed = false;
 	public bool spawn = false;
 
 	void Start () {
@@ -114,7 +114,7 @@ public class MoveScript : MonoBehaviour {
 			
 			if(Input.GetKeyDown(KeyCode.R))
 				{
-					FkeyPressed = true;
+					RkeyPressed = true;
 					// Faces the vehicle toward a point just behind the world origin.
 					Vector3 front = -Vector3.forward- transform.position;
 					transform.rotation = Quaternion.FromToRotation(Vector3.forward, front);

@@ -20,19 +20,19 @@ public class PhaserScript : MonoBehaviour {
 	}
 	
 	void Update () {
-	float a = 2;
+	float refillSeconds = 2;
 	// Frames in 2 seconds, so a refill tick happens about every 2 seconds, e.g. 120 frames at 60
 	// fps.
-	float b = 1/Time.deltaTime*a;
+	float refillFrames = 1/Time.deltaTime*refillSeconds;
 	
 		if (GameObject.Find("aPlayerCamera").gameObject.GetComponent<MoveScript>().phaserMode) { 
 			// phaserMode makes refill three times as fast.
-			b = b/3;
+			refillFrames = refillFrames/3;
 		}
 		
 		phaser_regen++;
 		
-		if (phaser_regen >= b){
+		if (phaser_regen >= refillFrames){
 			phaser_regen = 0;
 			// A tick adds 5 charges, capped at 20.
 			if (phaser <= 15) {

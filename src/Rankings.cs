@@ -28,7 +28,7 @@ public class Rankings : MonoBehaviour {
 	private int userKills;
 	private int userPosition;
 	private string firstPlaceScore;
-	private string[] top3Cars = new string[3];
+	private string[] top3Kills = new string[3];
 	/// <summary>
 	/// Indexed in step with finalKills, so portrait i belongs to the car whose kills are in
 	/// finalKills[i].
@@ -270,11 +270,11 @@ public class Rankings : MonoBehaviour {
 		// Pads kill counts to three digits, e.g. 7 becomes "007" and 42 becomes "042"; 100 or more
 		// is shown unpadded.
 		for(int i = 0; i < 3; i++){
-			top3Cars[i] = finalKills[i].ToString();
+			top3Kills[i] = finalKills[i].ToString();
 			if(finalKills[i] < 100 && finalKills[i] >= 10)
-				top3Cars[i] = "0" + top3Cars[i];
+				top3Kills[i] = "0" + top3Kills[i];
 			else if(finalKills[i] < 10)
-				top3Cars[i] = "00" + top3Cars[i];
+				top3Kills[i] = "00" + top3Kills[i];
 		}
 		print("RANKED: " + userPosition);
 		// Set last so the portrait and ranking work above finish before the window draws from
@@ -323,9 +323,9 @@ public class Rankings : MonoBehaviour {
 			case(7):	GUI.Label(new Rect(Screen.width/8.7f, Screen.height/1.3f, Screen.width/1.2f, Screen.height/6.1f), lostLast, textStyle);
 						break;
 			}
-			GUI.Label(new Rect(Screen.width/5.5f, Screen.height/1.58f, Screen.width/8.1f, Screen.height/11.1f), top3Cars[0], killStyle);
-			GUI.Label(new Rect(Screen.width/1.89f, Screen.height/1.58f, Screen.width/8.1f, Screen.height/11.1f), top3Cars[1], killStyle);
-			GUI.Label(new Rect(Screen.width/1.147f, Screen.height/1.58f, Screen.width/8.1f, Screen.height/11.1f), top3Cars[2], killStyle);
+			GUI.Label(new Rect(Screen.width/5.5f, Screen.height/1.58f, Screen.width/8.1f, Screen.height/11.1f), top3Kills[0], killStyle);
+			GUI.Label(new Rect(Screen.width/1.89f, Screen.height/1.58f, Screen.width/8.1f, Screen.height/11.1f), top3Kills[1], killStyle);
+			GUI.Label(new Rect(Screen.width/1.147f, Screen.height/1.58f, Screen.width/8.1f, Screen.height/11.1f), top3Kills[2], killStyle);
 			// Both buttons clear the static flags and reset the timer above zero; otherwise the
 			// next scene would rank at once.
 			if(GUI.Button(new Rect(0, windowRect.height/1.136f, buttonWidth, buttonHeight), charSelectBtn)){
