@@ -87,7 +87,7 @@ public class GuiScript : MonoBehaviour
 		
 		transform.position = new Vector3(-155.5f, 209, 0);
 		
-		print(Screen.height/6);
+		print(buttonSize);
 		buttonPosX = Screen.width/14;
 		
 		buttonPosY = Screen.height/3.5f;

@@ -83,12 +83,12 @@ public class MainGameGUI : MonoBehaviour {
 		Screen.showCursor = true;
 		picSize = (Screen.width)/11f;
 		
-		// Scaled from one twelfth-ish of the width: at 1100 px wide this is 100/2.5 = 40 pt, top
-		// padding 14 and left padding 15.
-		myStyle.fontSize = (int)((Screen.width/11f)/2.5f);
-		myStyle.padding.top = (int)((Screen.width/11f)/7f);
-		myStyle.padding.left = (int)((Screen.width/11f)/6.5f);
-		timerStyle.fontSize = (int)((Screen.width/11f)/2.5f);
+		// Scaled from picSize, one eleventh of the width: at 1100 px wide this is 100/2.5 = 40 pt,
+		// top padding 14 and left padding 15.
+		myStyle.fontSize = (int)(picSize/2.5f);
+		myStyle.padding.top = (int)(picSize/7f);
+		myStyle.padding.left = (int)(picSize/6.5f);
+		timerStyle.fontSize = (int)(picSize/2.5f);
 		
 		// The enemy list is read on the first Update rather than in Start.
 		if(once == false)
