@@ -12,18 +12,18 @@ public class MenuText : MonoBehaviour {
 		// Both objects are found by absolute path on every mouse event and must exist with their
 		// scripts attached.
 		GameObject CameraParent = GameObject.Find("/Main Camera");
-		Main script = CameraParent.gameObject.GetComponent<Main>();
+		Main script = CameraParent.GetComponent<Main>();
 		script.number = id;
 		GameObject Cube = GameObject.Find ("/InstructionCube");
-		CubeScript scriptb = Cube.gameObject.GetComponent<CubeScript>();
+		CubeScript scriptb = Cube.GetComponent<CubeScript>();
 		scriptb.num = id;
 	}
 	void OnMouseExit(){
 		GameObject CameraParent = GameObject.Find("/Main Camera");
-		Main script = CameraParent.gameObject.GetComponent<Main>();
+		Main script = CameraParent.GetComponent<Main>();
 		script.number = 0;
 		GameObject Cube = GameObject.Find ("/InstructionCube");
-		CubeScript scriptb = Cube.gameObject.GetComponent<CubeScript>();
+		CubeScript scriptb = Cube.GetComponent<CubeScript>();
 		scriptb.num = 0;
 	}
 }

@@ -25,7 +25,7 @@ public class PhaserScript : MonoBehaviour {
 	// fps.
 	float refillFrames = 1/Time.deltaTime*refillSeconds;
 	
-		if (GameObject.Find("aPlayerCamera").gameObject.GetComponent<MoveScript>().phaserMode) { 
+		if (GameObject.Find("aPlayerCamera").GetComponent<MoveScript>().phaserMode) { 
 			// phaserMode makes refill three times as fast.
 			refillFrames = refillFrames/3;
 		}

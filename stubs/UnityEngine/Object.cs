@@ -130,7 +130,6 @@ namespace UnityEngine
 			components.Add(c);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return _transform; } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
